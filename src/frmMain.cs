@@ -1294,7 +1294,7 @@ namespace HexTool
 						this.hBox.ByteProvider = this.byteProvider;
 						this.btnEditMode.Checked = false;
 						this.txtAddress.Enabled = true;
-						this.FileName = afilePath;
+						this.FilePath = afilePath;
 						try
 						{
 							this.FileName = this.FilePath.Substring(this.FilePath.LastIndexOf("\\") + 1);
@@ -1484,6 +1484,7 @@ namespace HexTool
 				this.txtAddress.Enabled = true;
 				// New images are treated as binary with no path, so Save goes to Save As.
 				this.FileType = HexToolFileType.BIN;
+				this.FilePath = "";
 			}
 		}
 
