@@ -23,8 +23,8 @@ namespace HexTool
 		}
 
 		/// <summary>
-		/// Only Unknown and NoError are ever final. A load that stops early is reported through the
-		/// message box and the parse position.
+		/// LoadHex ends with NoError, or with the fault it met last, which it reports in a message box
+		/// with the line of the fault.
 		/// </summary>
 		public enum HexParseResult
 		{
@@ -1377,10 +1377,9 @@ namespace HexTool
 				openFileDialog.Filter = "All supported (*.bin; *.hex)|*.bin;*.hex|HEX files (*.hex)|*.hex|BIN image files (*.bin)|*.bin";
 				openFileDialog.Title = "Open";
 				openFileDialog.ShowDialog();
+				// A cancelled dialog keeps the loaded image with its file type and path.
 				if (openFileDialog.FileName.Length == 0)
 				{
-					this.FileType = HexToolFileType.None;
-					this.FilePath = "";
 					return;
 				}
 				else
@@ -1597,6 +1596,10 @@ namespace HexTool
 			{
 				ProjectData.SetProjectError(ex3);
 				Exception ex4 = ex3;
+				if (fileStream != null)
+				{
+					fileStream.Close();
+				}
 				Interaction.MsgBox("Error: " + ex4.Message, MsgBoxStyle.Critical, "Error");
 				ProjectData.ClearProjectError();
 			}
@@ -1614,6 +1617,7 @@ namespace HexTool
 			uint num = 0u;
 			uint num2 = 0u;
 			uint num3 = 0u;
+			uint errorLine = 0u;
 			byte[] array = null;
 			bool endOfFile = false;
 			// Extended address records are ANDed with this mask, so the base can never point
@@ -1653,6 +1657,7 @@ namespace HexTool
 							if (Operators.CompareString(left, ":", false) != 0)
 							{
 								hexParseResult = HexParseResult.BadStartCode;
+								errorLine = num;
 								break;
 							}
 							// Fixed character positions: 1-2 are the byte count, 3-6 the offset
@@ -1679,6 +1684,7 @@ namespace HexTool
 							if (b != this.Checksum(array))
 							{
 								hexParseResult = HexParseResult.BadChecksum;
+								errorLine = num;
 								break;
 							}
 							// Inside this switch, "continue" moves on to the next line. "break"
@@ -1694,6 +1700,7 @@ namespace HexTool
 								if ((long)lst.Count < (long)((ulong)num3))
 								{
 									hexParseResult = HexParseResult.AddressOutOfRange;
+									errorLine = num;
 								}
 								else
 								{
@@ -1731,10 +1738,17 @@ namespace HexTool
 						}
 					}
 					streamReader.Close();
-					hexParseResult = HexParseResult.NoError;
-					if (text.Length > 0)
+					if (hexParseResult != HexParseResult.Unknown)
 					{
-						this.Text = Module1.appName + " - " + text;
+						Interaction.MsgBox("Error parsing HEX file! Line: " + errorLine.ToString() + "\r\nDescription: " + hexParseResult.ToString(), MsgBoxStyle.Critical, "Error");
+					}
+					else
+					{
+						hexParseResult = HexParseResult.NoError;
+						if (text.Length > 0)
+						{
+							this.Text = Module1.appName + " - " + text;
+						}
 					}
 				}
 				catch (Exception ex3)
@@ -1824,12 +1838,9 @@ namespace HexTool
 				saveFileDialog.Filter = "BIN image files (*.bin)|*.bin";
 				saveFileDialog.Title = "Save As";
 				saveFileDialog.ShowDialog();
-				// An empty name means the dialog was cancelled. The file type and path are
-				// cleared.
 				if (saveFileDialog.FileName.Length == 0)
 				{
-					this.FileType = HexToolFileType.None;
-					this.FilePath = "";
+					// An empty name means the dialog was cancelled. The file type and path stay.
 				}
 				else
 				{

@@ -104,9 +104,11 @@ namespace HexTool.Tests
 			Ui.Run(form =>
 			{
 				Ui.Answer(() => form.btnOpen.PerformClick(), Ui.PickFile(path));
+				// Cancelled Open and Save As dialogs keep the file that Save rewrites.
+				List<string> seen = Ui.Answer(() => { form.btnOpen.PerformClick(); form.SaveAsToolStripMenuItem.PerformClick(); });
 				Ui.Type(form.hBox, "AB");
-				List<string> seen = Ui.Answer(() => form.SaveToolStripMenuItem.PerformClick());
-				Assert.Equal(new[] { "File saved successfully!" }, seen);
+				seen.AddRange(Ui.Answer(() => form.SaveToolStripMenuItem.PerformClick()));
+				Assert.Equal(new[] { "Open", "Save As", "File saved successfully!" }, seen);
 				Assert.Equal(new byte[] { 0xAB, 2, 3 }, File.ReadAllBytes(path));
 				Assert.False(form.hBox.ByteProvider.HasChanges());
 

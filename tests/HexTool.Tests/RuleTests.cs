@@ -79,12 +79,12 @@ namespace HexTool.Tests
 				":04FFFE0001020304F5",
 				":00000001FF",
 				":01000000DD22");
-			Assert.Empty(seen);
+			Assert.Equal(new[] { "Error parsing HEX file! Line: 6\r\nDescription: AddressOutOfRange" }, seen);
 			Assert.Equal(0x20000, bytes.Count);
 			Assert.Equal(new byte[] { 2, 0x33, 0x7A }, bytes.Skip(0x30).Take(3));
 			Assert.Equal(new byte[] { 0xAA, 0xBB }, bytes.Skip(0x104).Take(2));
 			Assert.Equal(0xCC, bytes[0x10002]);
-			// The record past the image and the one after the end record are skipped.
+			// The record past the image is reported and skipped, as is the one after the end record.
 			Assert.Equal(0x20000 - 6, bytes.Count(b => b == 0xEE));
 		}
 
@@ -95,7 +95,7 @@ namespace HexTool.Tests
 		{
 			List<string> seen = new List<string>();
 			List<byte> bytes = LoadHex(0x100, seen, ":0300300002337A1E", bad, ":01000200CC31");
-			Assert.Empty(seen);
+			Assert.StartsWith("Error parsing HEX file! Line: 2\r\nDescription: Bad", Assert.Single(seen));
 			Assert.Equal(new byte[] { 2, 0x33, 0x7A }, bytes.Skip(0x30).Take(3));
 			Assert.Equal(0x100 - 3, bytes.Count(b => b == 0xEE));
 		}
