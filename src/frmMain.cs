@@ -1557,16 +1557,14 @@ namespace HexTool
 		private void LoadBin(string path, ref List<byte> lst)
 		{
 			FileStream fileStream = null;
-			string text;
+			string fileName;
 			try
 			{
-				text = path.Substring(path.LastIndexOf("\\") + 1);
+				fileName = path.Substring(path.LastIndexOf("\\") + 1);
 			}
 			catch (Exception ex)
 			{
-				ProjectData.SetProjectError(ex);
-				text = "";
-				ProjectData.ClearProjectError();
+				fileName = "";
 			}
 			try
 			{
@@ -1574,34 +1572,31 @@ namespace HexTool
 				lst.Clear();
 				checked
 				{
-					int num;
+					int value;
 					for (; ; )
 					{
-						num = fileStream.ReadByte();
-						if (num == -1)
+						value = fileStream.ReadByte();
+						if (value == -1)
 						{
 							break;
 						}
-						lst.Add((byte)num);
+						lst.Add((byte)value);
 					}
 					fileStream.Close();
 					// The title shows the file name only when a name could be taken from the path.
-					if (text.Length > 0)
+					if (fileName.Length > 0)
 					{
-						this.Text = Module1.appName + " - " + text;
+						this.Text = Module1.appName + " - " + fileName;
 					}
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				ProjectData.SetProjectError(ex3);
-				Exception ex4 = ex3;
 				if (fileStream != null)
 				{
 					fileStream.Close();
 				}
-				Interaction.MsgBox("Error: " + ex4.Message, MsgBoxStyle.Critical, "Error");
-				ProjectData.ClearProjectError();
+				Interaction.MsgBox("Error: " + ex.Message, MsgBoxStyle.Critical, "Error");
 			}
 		}
 
@@ -1614,11 +1609,11 @@ namespace HexTool
 		{
 			StreamReader streamReader = null;
 			HexParseResult hexParseResult = HexParseResult.Unknown;
-			uint num = 0u;
-			uint num2 = 0u;
-			uint num3 = 0u;
+			uint lineNumber = 0u;
+			uint baseAddress = 0u;
+			uint endAddress = 0u;
 			uint errorLine = 0u;
-			byte[] array = null;
+			byte[] record = null;
 			bool endOfFile = false;
 			// Extended address records are ANDed with this mask, so the base can never point
 			// beyond what the mask allows for the chosen size.
@@ -1626,89 +1621,86 @@ namespace HexTool
 			lst.Clear();
 			checked
 			{
-				for (long num4 = 0L; num4 <= (long)((ulong)size) - 1L; num4 += 1L)
+				for (long i = 0L; i <= size - 1L; i += 1L)
 				{
 					lst.Add(fillByte);
 				}
-				string text;
+				string fileName;
 				try
 				{
-					text = path.Substring(path.LastIndexOf("\\") + 1);
+					fileName = path.Substring(path.LastIndexOf("\\") + 1);
 				}
 				catch (Exception ex)
 				{
-					ProjectData.SetProjectError(ex);
-					text = "";
-					ProjectData.ClearProjectError();
+					fileName = "";
 				}
 				try
 				{
 					streamReader = new StreamReader(path, true);
 					while (!endOfFile && !streamReader.EndOfStream)
 					{
-						string text2 = streamReader.ReadLine().Trim();
+						string line = streamReader.ReadLine().Trim();
 						// The 1-based line counter also counts blank lines, so the line number in
 						// the error message matches the line number in an editor.
-						num = (uint)(unchecked((long)num) + 1L);
-						byte b = 0;
-						if (text2.Length != 0)
+						lineNumber += 1;
+						byte checksum = 0;
+						if (line.Length != 0)
 						{
-							string left = Conversions.ToString(text2[0]);
-							if (Operators.CompareString(left, ":", false) != 0)
+							if (line[0] != ':')
 							{
 								hexParseResult = HexParseResult.BadStartCode;
-								errorLine = num;
+								errorLine = lineNumber;
 								break;
 							}
 							// Fixed character positions: 1-2 are the byte count, 3-6 the offset
 							// and 7-8 the record type. The checksum is always the last two
 							// characters of the trimmed line.
-							byte b2 = Convert.ToByte(text2.Substring(1, 2), 16);
-							uint num5 = Convert.ToUInt16(text2.Substring(3, 4), 16);
-							byte b3 = Convert.ToByte(text2.Substring(7, 2), 16);
-							b = Convert.ToByte(text2.Substring(text2.Length - 2, 2), 16);
-							// array holds count + 4 bytes: count, offset high, offset low, type,
+							byte byteCount = Convert.ToByte(line.Substring(1, 2), 16);
+							uint offset = Convert.ToUInt16(line.Substring(3, 4), 16);
+							byte recordType = Convert.ToByte(line.Substring(7, 2), 16);
+							checksum = Convert.ToByte(line.Substring(line.Length - 2, 2), 16);
+							// record holds count + 4 bytes: count, offset high, offset low, type,
 							// then the data bytes. The checksum is computed over exactly these
 							// bytes. Example: ":0300300002337A1E" gives 7 bytes summing to 0xE2,
 							// and 0xE2 matches checksum 0x1E.
-							Array.Resize<byte>(ref array, (int)b2 + 4);
-							for (long num6 = 0L; num6 <= (long)(unchecked((ulong)array.Length) - 1uL); num6 += 1L)
+							Array.Resize(ref record, byteCount + 4);
+							for (long i = 0L; i <= record.Length - 1; i += 1L)
 							{
 								// Byte k of the record starts at character 1 + 2k. A line too
 								// short for its byte count throws here and is reported through the
 								// catch below.
-								array[(int)num6] = Convert.ToByte(text2.Substring((int)(1L + 2L * num6), 2), 16);
+								record[(int)i] = Convert.ToByte(line.Substring((int)(1L + 2L * i), 2), 16);
 							}
 							// A checksum mismatch stops parsing at this record. Bytes already
 							// written stay in lst.
-							if (b != this.Checksum(array))
+							if (checksum != this.Checksum(record))
 							{
 								hexParseResult = HexParseResult.BadChecksum;
-								errorLine = num;
+								errorLine = lineNumber;
 								break;
 							}
 							// Inside this switch, "continue" moves on to the next line. "break"
 							// only leaves the switch and also falls back into the loop. Type 1
 							// ends the loop through endOfFile.
-							switch (b3)
+							switch (recordType)
 							{
 							case 0:
-								// num3 is one past the last byte the record writes. Example: base
-								// 0, offset 0xFFFE, 4 bytes gives 0x10002, which is too large for
-								// a 0x10000-byte image, so the record is not written.
-								num3 = num2 + num5 + (uint)b2;
-								if ((long)lst.Count < (long)((ulong)num3))
+								// endAddress is one past the last byte the record writes. Example:
+								// base 0, offset 0xFFFE, 4 bytes gives 0x10002, which is too large
+								// for a 0x10000-byte image, so the record is not written.
+								endAddress = baseAddress + offset + (uint)byteCount;
+								if (lst.Count < endAddress)
 								{
 									hexParseResult = HexParseResult.AddressOutOfRange;
-									errorLine = num;
+									errorLine = lineNumber;
 								}
 								else
 								{
-									for (long num7 = 4L; num7 <= (long)(4 + b2 - 1); num7 += 1L)
+									for (long i = 4L; i <= 4 + byteCount - 1; i += 1L)
 									{
-										// Data lands at base + offset + i. array[4] is the first
+										// Data lands at base + offset + i. record[4] is the first
 										// data byte.
-										lst[(int)((long)((ulong)(num2 + num5)) + num7 - 4L)] = array[(int)num7];
+										lst[(int)(baseAddress + offset + i - 4L)] = record[(int)i];
 									}
 									continue;
 								}
@@ -1720,7 +1712,7 @@ namespace HexTool
 								// Extended segment address (type 2): the 16-bit value times 16
 								// becomes the base. Example: 0x1200 becomes 0x12000 before
 								// masking.
-								num2 = (Convert.ToUInt32(array[4]) << 8 | Convert.ToUInt32(array[5])) << 4 & addressMask;
+								baseAddress = (Convert.ToUInt32(record[4]) << 8 | Convert.ToUInt32(record[5])) << 4 & addressMask;
 								continue;
 							case 3:
 								// Start segment address (type 3) has no effect on the image, and
@@ -1730,7 +1722,7 @@ namespace HexTool
 								// Extended linear address (type 4): the 16-bit value becomes the
 								// upper half of the address. Example: 0x0001 becomes base 0x10000
 								// before masking.
-								num2 = (Convert.ToUInt32(array[4]) << 8 | Convert.ToUInt32(array[5])) << 16 & addressMask;
+								baseAddress = (Convert.ToUInt32(record[4]) << 8 | Convert.ToUInt32(record[5])) << 16 & addressMask;
 								continue;
 							default:
 								continue;
@@ -1745,25 +1737,22 @@ namespace HexTool
 					else
 					{
 						hexParseResult = HexParseResult.NoError;
-						if (text.Length > 0)
+						if (fileName.Length > 0)
 						{
-							this.Text = Module1.appName + " - " + text;
+							this.Text = Module1.appName + " - " + fileName;
 						}
 					}
 				}
-				catch (Exception ex3)
+				catch (Exception ex)
 				{
-					ProjectData.SetProjectError(ex3);
-					Exception ex4 = ex3;
 					// Any format or I/O exception ends up here. The message names the line being
 					// parsed at the time.
-					Interaction.MsgBox("Error parsing HEX file! Line: " + num.ToString() + "\r\nDescription: " + ex4.Message, MsgBoxStyle.Critical, "Error");
+					Interaction.MsgBox("Error parsing HEX file! Line: " + lineNumber.ToString() + "\r\nDescription: " + ex.Message, MsgBoxStyle.Critical, "Error");
 					if (streamReader != null)
 					{
 						streamReader.Close();
 					}
 					streamReader = null;
-					ProjectData.ClearProjectError();
 				}
 			}
 		}
@@ -1779,28 +1768,21 @@ namespace HexTool
 			{
 				this.hBox.ByteProvider.ApplyChanges();
 				fileStream = new FileStream(path, FileMode.Create, FileAccess.Write);
-				using (List<byte>.Enumerator enumerator = lst.GetEnumerator())
+				foreach (byte value in lst)
 				{
-					while (enumerator.MoveNext())
-					{
-						byte value = enumerator.Current;
-						fileStream.WriteByte(value);
-					}
+					fileStream.WriteByte(value);
 				}
 				fileStream.Close();
 				Interaction.MsgBox("File saved successfully!", MsgBoxStyle.Information, "File Saved");
 			}
 			catch (Exception ex)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				if (fileStream != null)
 				{
 					fileStream.Close();
 				}
 				fileStream = null;
-				Interaction.MsgBox("Error: " + ex2.Message, MsgBoxStyle.Critical, "Error");
-				ProjectData.ClearProjectError();
+				Interaction.MsgBox("Error: " + ex.Message, MsgBoxStyle.Critical, "Error");
 			}
 		}
 
@@ -1811,20 +1793,18 @@ namespace HexTool
 		private byte Checksum(byte[] b)
 		{
 			byte result = 0;
-			ushort num = 0;
+			ushort sum = 0;
 			checked
 			{
-				int num2 = 0;
-				int num3 = b.Length - 1;
-				for (int i = num2; i <= num3; i++)
+				for (int i = 0; i <= b.Length - 1; i++)
 				{
 					// The running sum is kept to 8 bits at every step, so any length of input
 					// cannot overflow the checked block.
-					num = (ushort)unchecked(num + b[i] & 0xFF);
+					sum = (ushort)unchecked(sum + b[i] & 0xFF);
 				}
-				result = (byte)num;
-				num = (ushort)((unchecked((byte)~result) + 1) & 0xFF);
-				result = (byte)num;
+				result = (byte)sum;
+				sum = (ushort)((unchecked((byte)~result) + 1) & 0xFF);
+				result = (byte)sum;
 				return result;
 			}
 		}
@@ -1844,8 +1824,7 @@ namespace HexTool
 				}
 				else
 				{
-					string path = saveFileDialog.FileName;
-					this.SaveBin(path, ref this.hexBytes);
+					this.SaveBin(saveFileDialog.FileName, ref this.hexBytes);
 				}
 			}
 		}
