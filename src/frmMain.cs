@@ -1183,39 +1183,29 @@ namespace HexTool
 		{
 			if (e.Control)
 			{
-				Keys keyCode = e.KeyCode;
-				Keys keys = keyCode;
-				checked
+				// Ctrl+G moves to the address box, Ctrl+N starts a new image, and F1 shows
+				// About. KeyPreview lets the form see these keys before the focused control
+				// does.
+				if (e.KeyCode != Keys.G)
 				{
-					// Ctrl+G moves to the address box, Ctrl+N starts a new image, and F1 shows
-					// About. KeyPreview lets the form see these keys before the focused control
-					// does.
-					if (keys != Keys.G)
+					if (e.KeyCode == Keys.N)
 					{
-						if (keys == Keys.N)
-						{
-							this.btnNew.PerformClick();
-							e.Handled = true;
-						}
-					}
-					else
-					{
-						this.txtAddress.Focus();
+						this.btnNew.PerformClick();
 						e.Handled = true;
 					}
+				}
+				else
+				{
+					this.txtAddress.Focus();
+					e.Handled = true;
 				}
 			}
 			else
 			{
-				Keys keyCode2 = e.KeyCode;
-				Keys keys2 = keyCode2;
-				checked
+				if (e.KeyCode == Keys.F1)
 				{
-					if (keys2 == Keys.F1)
-					{
-						HexTool.My.MyProject.Forms.frmAbout.ShowDialog();
-						e.Handled = true;
-					}
+					HexTool.My.MyProject.Forms.frmAbout.ShowDialog();
+					e.Handled = true;
 				}
 			}
 		}
@@ -1226,8 +1216,8 @@ namespace HexTool
 			this.Icon = HexTool.My.Resources.Resources.HexToolIcon;
 			this.Text = Module1.appName;
 			Module1.compilerPath = System.Environment.CurrentDirectory;
-			string afilePath = "";
-			string text = "";
+			string hexPath = "";
+			string chip = "";
 			string[] commandLineArgs = System.Environment.GetCommandLineArgs();
 			// byteProvider wraps hexBytes itself, so every load and new image refills this same
 			// list instead of replacing it.
@@ -1243,46 +1233,44 @@ namespace HexTool
 					Interaction.MsgBox("Invalid arguments! Check tool parameters if you are starting this application from zalbeZa IDE", MsgBoxStyle.Critical, "Error");
 					base.Close();
 				}
-				int num = 1;
 				// The scan stops one argument short of the end, so i + 1 always points to a value
 				// after each switch.
-				int num2 = commandLineArgs.Length - 2;
-				for (int i = num; i <= num2; i++)
+				for (int i = 1; i <= commandLineArgs.Length - 2; i++)
 				{
-					if (Operators.CompareString(commandLineArgs[i].ToLower(), "-h", false) == 0)
+					if (commandLineArgs[i].ToLower() == "-h")
 					{
-						afilePath = commandLineArgs[i + 1];
+						hexPath = commandLineArgs[i + 1];
 					}
-					else if (Operators.CompareString(commandLineArgs[i].ToLower(), "-m", false) == 0)
+					else if (commandLineArgs[i].ToLower() == "-m")
 					{
-						text = commandLineArgs[i + 1];
+						chip = commandLineArgs[i + 1];
 					}
 				}
 				if (commandLineArgs.Length == 5)
 				{
-					if (!File.Exists(afilePath))
+					if (!File.Exists(hexPath))
 					{
-						Interaction.MsgBox("HEX file does not exist on the following path:\r\n" + afilePath + "\r\nTry to rebuild the project", MsgBoxStyle.Critical, "Error");
+						Interaction.MsgBox("HEX file does not exist on the following path:\r\n" + hexPath + "\r\nTry to rebuild the project", MsgBoxStyle.Critical, "Error");
 					}
 					else
 					{
 						// Definition file names use "P" in place of "PIC". Example: chip PIC16F877
 						// is looked up as Defs\P16F877.mlk under the working directory.
-						if (text.Contains("PIC"))
+						if (chip.Contains("PIC"))
 						{
-							text = text.Replace("PIC", "P");
+							chip = chip.Replace("PIC", "P");
 						}
-						string mlkPath = Module1.compilerPath + "\\Defs\\" + text + ".mlk";
-						uint num3 = (uint)Module1.ReadROMSize(mlkPath);
+						string mlkPath = Module1.compilerPath + "\\Defs\\" + chip + ".mlk";
+						uint romSize = (uint)Module1.ReadROMSize(mlkPath);
 						// A ROM size of 0 means it could not be read. The user then picks a size.
 						// rb00 is disabled for this dialog.
-						if (num3 == 0)
+						if (romSize == 0)
 						{
 							Interaction.MsgBox("Could not read ROM size from MLK file!\r\nPlease enter this value in the next dialog", MsgBoxStyle.Critical, "Error");
 							this.FileType = HexToolFileType.HEX;
 							HexTool.My.MyProject.Forms.frmROMSize.rb00.Enabled = false;
 							HexTool.My.MyProject.Forms.frmROMSize.ShowDialog();
-							num3 = HexTool.My.MyProject.Forms.frmROMSize.FileSize;
+							romSize = HexTool.My.MyProject.Forms.frmROMSize.FileSize;
 							HexTool.My.MyProject.Forms.frmROMSize.Dispose();
 						}
 						this.FileType = HexToolFileType.HEX;
@@ -1290,20 +1278,18 @@ namespace HexTool
 						// again afterwards raises ByteProviderChanged, which refreshes the size
 						// label.
 						this.hBox.ByteProvider = null;
-						this.LoadHex(afilePath, ref this.hexBytes, num3, 255);
+						this.LoadHex(hexPath, ref this.hexBytes, romSize, 255);
 						this.hBox.ByteProvider = this.byteProvider;
 						this.btnEditMode.Checked = false;
 						this.txtAddress.Enabled = true;
-						this.FilePath = afilePath;
+						this.FilePath = hexPath;
 						try
 						{
 							this.FileName = this.FilePath.Substring(this.FilePath.LastIndexOf("\\") + 1);
 						}
 						catch (Exception ex)
 						{
-							ProjectData.SetProjectError(ex);
 							this.FileName = "";
-							ProjectData.ClearProjectError();
 						}
 					}
 				}
@@ -1317,10 +1303,10 @@ namespace HexTool
 
 		private void hBox_ByteProviderChanged(object sender, EventArgs e)
 		{
-			uint num = (uint)this.byteProvider.Length;
+			uint size = (uint)this.byteProvider.Length;
 			// The KB figure is rounded by Convert.ToUInt32, which rounds halves to even. Example:
 			// 1536 bytes shows 2 KB, but 2560 bytes also shows 2 KB.
-			this.lblSize.Text = Conversions.ToString(Convert.ToUInt32((double)num / 1024.0)) + " KB " + Strings.Format(num, "(#,###,###,##0 bytes)");
+			this.lblSize.Text = Conversions.ToString(Convert.ToUInt32(size / 1024.0)) + " KB " + Strings.Format(size, "(#,###,###,##0 bytes)");
 		}
 
 		private void hBox_SelectionStartChanged(object sender, EventArgs e)
@@ -1328,26 +1314,26 @@ namespace HexTool
 			this.CurrentPosition = (uint)this.hBox.SelectionStart;
 			checked
 			{
-				byte b;
+				byte value;
 				// The caret can sit one past the last byte, or the image can be empty. In those
 				// cases the value labels show 0 instead of reading out of range.
-				if ((long)this.CurrentPosition <= this.hBox.ByteProvider.Length - 1L)
+				if (this.CurrentPosition <= this.hBox.ByteProvider.Length - 1L)
 				{
-					b = this.hBox.ByteProvider.ReadByte(this.CurrentPosition);
+					value = this.hBox.ByteProvider.ReadByte(this.CurrentPosition);
 				}
 				else
 				{
-					b = 0;
+					value = 0;
 				}
 				this.lblCurrentLine.Text = Conversions.ToString(this.hBox.CurrentLine);
 				this.lblCurrentColumn.Text = Conversions.ToString(this.hBox.CurrentPositionInLine);
 				this.lblAddressDec.Text = Conversions.ToString(this.CurrentPosition);
 				this.lblAddressHex.Text = Module1.Dec2Hex(this.CurrentPosition);
-				this.lblByteDec.Text = Conversions.ToString((uint)b);
+				this.lblByteDec.Text = Conversions.ToString(value);
 				// The hex and binary text are zero-padded to 2 and 8 digits. Example: 5 shows as
 				// 0x05 and 0b00000101.
-				this.lblByteHex.Text = "0x" + Convert.ToString((int)b, 16).PadLeft(2, '0').ToUpper();
-				this.lblByteBin.Text = "0b" + Convert.ToString((int)b, 2).PadLeft(8, '0');
+				this.lblByteHex.Text = "0x" + Convert.ToString(value, 16).PadLeft(2, '0').ToUpper();
+				this.lblByteBin.Text = "0b" + Convert.ToString(value, 2).PadLeft(8, '0');
 			}
 		}
 
@@ -1358,9 +1344,9 @@ namespace HexTool
 
 		private void btnOpen_Click(object sender, EventArgs e)
 		{
-			string text = "";
+			string extension = "";
 			OpenFileDialog openFileDialog = new OpenFileDialog();
-			uint num = 0u;
+			uint size = 0u;
 			checked
 			{
 				// The prompt appears only when the box has edits still pending. ApplyChanges then
@@ -1391,23 +1377,23 @@ namespace HexTool
 					{
 						if (File.Exists(this.FilePath))
 						{
-							text = this.FilePath.Substring(this.FilePath.Length - 4, 4).ToLower();
-							if (Operators.CompareString(text, ".hex", false) == 0)
+							extension = this.FilePath.Substring(this.FilePath.Length - 4, 4).ToLower();
+							if (extension == ".hex")
 							{
 								this.FileType = HexToolFileType.HEX;
 								// HEX files need the image size and fill byte from the user before
 								// parsing. They open with editing off.
 								HexTool.My.MyProject.Forms.frmROMSize.ShowDialog();
-								num = HexTool.My.MyProject.Forms.frmROMSize.FileSize;
+								size = HexTool.My.MyProject.Forms.frmROMSize.FileSize;
 								byte fillWith = HexTool.My.MyProject.Forms.frmROMSize.FillWith;
 								HexTool.My.MyProject.Forms.frmROMSize.Dispose();
 								this.hBox.ByteProvider = null;
-								this.LoadHex(this.FilePath, ref this.hexBytes, num, fillWith);
+								this.LoadHex(this.FilePath, ref this.hexBytes, size, fillWith);
 								this.hBox.ByteProvider = this.byteProvider;
 								this.btnEditMode.Checked = false;
 								this.txtAddress.Enabled = true;
 							}
-							else if (Operators.CompareString(text, ".bin", false) == 0)
+							else if (extension == ".bin")
 							{
 								this.FileType = HexToolFileType.BIN;
 								this.hBox.ByteProvider = null;
@@ -1439,9 +1425,7 @@ namespace HexTool
 				}
 				catch (Exception ex)
 				{
-					ProjectData.SetProjectError(ex);
 					this.FileName = "";
-					ProjectData.ClearProjectError();
 				}
 			}
 		}
@@ -1450,7 +1434,7 @@ namespace HexTool
 		{
 			checked
 			{
-				uint num = 0u;
+				uint size = 0u;
 				byte fillWith = 255;
 				if (this.hBox.ByteProvider != null && this.hBox.ByteProvider.HasChanges())
 				{
@@ -1462,18 +1446,16 @@ namespace HexTool
 					this.hBox.ByteProvider.ApplyChanges();
 				}
 				HexTool.My.MyProject.Forms.frmROMSize.ShowDialog();
-				num = HexTool.My.MyProject.Forms.frmROMSize.FileSize;
+				size = HexTool.My.MyProject.Forms.frmROMSize.FileSize;
 				fillWith = HexTool.My.MyProject.Forms.frmROMSize.FillWith;
 				HexTool.My.MyProject.Forms.frmROMSize.Dispose();
 				// A size of 0, for example when the dialog is cancelled, keeps the current bytes.
 				// The edit mode and file type are still changed.
-				if ((long)num > 0L)
+				if (size > 0)
 				{
 					this.hBox.ByteProvider = null;
 					this.hexBytes.Clear();
-					int num2 = 0;
-					int num3 = (int)((long)num - 1L);
-					for (int i = num2; i <= num3; i++)
+					for (int i = 0; i <= (int)(size - 1L); i++)
 					{
 						this.hexBytes.Add(fillWith);
 					}
@@ -1540,7 +1522,7 @@ namespace HexTool
 		private void txtAddress_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// Hex digits are shown in uppercase, but the "0x" prefix keeps a lowercase x.
-			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "x", false) == 0 | Operators.CompareString(Conversions.ToString(e.KeyChar), "X", false) == 0)
+			if (e.KeyChar == 'x' | e.KeyChar == 'X')
 			{
 				e.KeyChar = 'x';
 			}
