@@ -264,20 +264,17 @@ namespace HexTool
 			this.StatusStrip1.SuspendLayout();
 			this.ToolStrip1.SuspendLayout();
 			base.SuspendLayout();
-			ToolStripItemCollection toolStripItemCollection = this.MenuStrip1.Items;
-			ToolStripItem[] array = new ToolStripItem[]
+			this.MenuStrip1.Items.AddRange(new ToolStripItem[]
 			{
 				this.FileToolStripMenuItem,
 				this.HelpToolStripMenuItem
-			};
-			toolStripItemCollection.AddRange(array);
+			});
 			this.MenuStrip1.Location = new System.Drawing.Point(0, 0);
 			this.MenuStrip1.Name = "MenuStrip1";
 			this.MenuStrip1.Size = new System.Drawing.Size(644, 24);
 			this.MenuStrip1.TabIndex = 0;
 			this.MenuStrip1.Text = "MenuStrip1";
-			ToolStripItemCollection toolStripItemCollection2 = this.FileToolStripMenuItem.DropDownItems;
-			array = new ToolStripItem[]
+			this.FileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]
 			{
 				this.NewToolStripMenuItem,
 				this.ToolStripMenuItem2,
@@ -287,8 +284,7 @@ namespace HexTool
 				this.SaveAsToolStripMenuItem,
 				this.ToolStripMenuItem3,
 				this.ExitToolStripMenuItem
-			};
-			toolStripItemCollection2.AddRange(array);
+			});
 			this.FileToolStripMenuItem.Name = "FileToolStripMenuItem";
 			this.FileToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
 			this.FileToolStripMenuItem.Text = "File";
@@ -316,12 +312,10 @@ namespace HexTool
 			this.ExitToolStripMenuItem.Name = "ExitToolStripMenuItem";
 			this.ExitToolStripMenuItem.Size = new System.Drawing.Size(121, 22);
 			this.ExitToolStripMenuItem.Text = "Exit";
-			ToolStripItemCollection toolStripItemCollection3 = this.HelpToolStripMenuItem.DropDownItems;
-			array = new ToolStripItem[]
+			this.HelpToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]
 			{
 				this.AboutToolStripMenuItem
-			};
-			toolStripItemCollection3.AddRange(array);
+			});
 			this.HelpToolStripMenuItem.Name = "HelpToolStripMenuItem";
 			this.HelpToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
 			this.HelpToolStripMenuItem.Text = "Help";
@@ -329,8 +323,7 @@ namespace HexTool
 			this.AboutToolStripMenuItem.Name = "AboutToolStripMenuItem";
 			this.AboutToolStripMenuItem.Size = new System.Drawing.Size(107, 22);
 			this.AboutToolStripMenuItem.Text = "About";
-			ToolStripItemCollection toolStripItemCollection4 = this.StatusStrip1.Items;
-			array = new ToolStripItem[]
+			this.StatusStrip1.Items.AddRange(new ToolStripItem[]
 			{
 				this.ToolStripStatusLabel1,
 				this.lblCurrentLine,
@@ -347,8 +340,7 @@ namespace HexTool
 				this.lblByteDec,
 				this.lblByteHex,
 				this.lblByteBin
-			};
-			toolStripItemCollection4.AddRange(array);
+			});
 			this.StatusStrip1.Location = new System.Drawing.Point(0, 501);
 			this.StatusStrip1.Name = "StatusStrip1";
 			this.StatusStrip1.Size = new System.Drawing.Size(644, 24);
@@ -409,8 +401,7 @@ namespace HexTool
 			this.lblByteBin.Name = "lblByteBin";
 			this.lblByteBin.Size = new System.Drawing.Size(68, 19);
 			this.lblByteBin.Text = "0b00000000";
-			ToolStripItemCollection toolStripItemCollection5 = this.ToolStrip1.Items;
-			array = new ToolStripItem[]
+			this.ToolStrip1.Items.AddRange(new ToolStripItem[]
 			{
 				this.btnNew,
 				this.ToolStripSeparator4,
@@ -422,8 +413,7 @@ namespace HexTool
 				this.btnGoto,
 				this.txtAddress,
 				this.ToolStripSeparator3
-			};
-			toolStripItemCollection5.AddRange(array);
+			});
 			this.ToolStrip1.Location = new System.Drawing.Point(0, 24);
 			this.ToolStrip1.Name = "ToolStrip1";
 			this.ToolStrip1.Size = new System.Drawing.Size(644, 25);
@@ -587,15 +577,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.btnOpen_Click);
+				EventHandler eventHandler = new EventHandler(this.btnOpen_Click);
 				if (this._btnOpen != null)
 				{
-					this._btnOpen.Click -= value2;
+					this._btnOpen.Click -= eventHandler;
 				}
 				this._btnOpen = value;
 				if (this._btnOpen != null)
 				{
-					this._btnOpen.Click += value2;
+					this._btnOpen.Click += eventHandler;
 				}
 			}
 		}
@@ -609,15 +599,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.btnSave_Click);
+				EventHandler eventHandler = new EventHandler(this.btnSave_Click);
 				if (this._btnSave != null)
 				{
-					this._btnSave.Click -= value2;
+					this._btnSave.Click -= eventHandler;
 				}
 				this._btnSave = value;
 				if (this._btnSave != null)
 				{
-					this._btnSave.Click += value2;
+					this._btnSave.Click += eventHandler;
 				}
 			}
 		}
@@ -644,15 +634,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.NewToolStripMenuItem_Click);
+				EventHandler eventHandler = new EventHandler(this.NewToolStripMenuItem_Click);
 				if (this._NewToolStripMenuItem != null)
 				{
-					this._NewToolStripMenuItem.Click -= value2;
+					this._NewToolStripMenuItem.Click -= eventHandler;
 				}
 				this._NewToolStripMenuItem = value;
 				if (this._NewToolStripMenuItem != null)
 				{
-					this._NewToolStripMenuItem.Click += value2;
+					this._NewToolStripMenuItem.Click += eventHandler;
 				}
 			}
 		}
@@ -666,15 +656,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.OpenToolStripMenuItem_Click);
+				EventHandler eventHandler = new EventHandler(this.OpenToolStripMenuItem_Click);
 				if (this._OpenToolStripMenuItem != null)
 				{
-					this._OpenToolStripMenuItem.Click -= value2;
+					this._OpenToolStripMenuItem.Click -= eventHandler;
 				}
 				this._OpenToolStripMenuItem = value;
 				if (this._OpenToolStripMenuItem != null)
 				{
-					this._OpenToolStripMenuItem.Click += value2;
+					this._OpenToolStripMenuItem.Click += eventHandler;
 				}
 			}
 		}
@@ -688,15 +678,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.AboutToolStripMenuItem_Click);
+				EventHandler eventHandler = new EventHandler(this.AboutToolStripMenuItem_Click);
 				if (this._AboutToolStripMenuItem != null)
 				{
-					this._AboutToolStripMenuItem.Click -= value2;
+					this._AboutToolStripMenuItem.Click -= eventHandler;
 				}
 				this._AboutToolStripMenuItem = value;
 				if (this._AboutToolStripMenuItem != null)
 				{
-					this._AboutToolStripMenuItem.Click += value2;
+					this._AboutToolStripMenuItem.Click += eventHandler;
 				}
 			}
 		}
@@ -714,21 +704,21 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.hBox_SelectionStartChanged);
-				EventHandler value3 = new EventHandler(this.hBox_ByteProviderChanged);
-				EventHandler value4 = new EventHandler(this.hBox_SelectionLengthChanged);
+				EventHandler selectionStartChangedHandler = new EventHandler(this.hBox_SelectionStartChanged);
+				EventHandler byteProviderChangedHandler = new EventHandler(this.hBox_ByteProviderChanged);
+				EventHandler selectionLengthChangedHandler = new EventHandler(this.hBox_SelectionLengthChanged);
 				if (this._hBox != null)
 				{
-					this._hBox.SelectionStartChanged -= value2;
-					this._hBox.ByteProviderChanged -= value3;
-					this._hBox.SelectionLengthChanged -= value4;
+					this._hBox.SelectionStartChanged -= selectionStartChangedHandler;
+					this._hBox.ByteProviderChanged -= byteProviderChangedHandler;
+					this._hBox.SelectionLengthChanged -= selectionLengthChangedHandler;
 				}
 				this._hBox = value;
 				if (this._hBox != null)
 				{
-					this._hBox.SelectionStartChanged += value2;
-					this._hBox.ByteProviderChanged += value3;
-					this._hBox.SelectionLengthChanged += value4;
+					this._hBox.SelectionStartChanged += selectionStartChangedHandler;
+					this._hBox.ByteProviderChanged += byteProviderChangedHandler;
+					this._hBox.SelectionLengthChanged += selectionLengthChangedHandler;
 				}
 			}
 		}
@@ -742,15 +732,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.btnGoto_Click);
+				EventHandler eventHandler = new EventHandler(this.btnGoto_Click);
 				if (this._btnGoto != null)
 				{
-					this._btnGoto.Click -= value2;
+					this._btnGoto.Click -= eventHandler;
 				}
 				this._btnGoto = value;
 				if (this._btnGoto != null)
 				{
-					this._btnGoto.Click += value2;
+					this._btnGoto.Click += eventHandler;
 				}
 			}
 		}
@@ -764,21 +754,21 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				KeyPressEventHandler value2 = new KeyPressEventHandler(this.txtAddress_KeyPress);
-				KeyEventHandler value3 = new KeyEventHandler(this.txtAddress_KeyDown);
-				EventHandler value4 = new EventHandler(this.txtAddress_GotFocus);
+				KeyPressEventHandler keyPressHandler = new KeyPressEventHandler(this.txtAddress_KeyPress);
+				KeyEventHandler keyDownHandler = new KeyEventHandler(this.txtAddress_KeyDown);
+				EventHandler gotFocusHandler = new EventHandler(this.txtAddress_GotFocus);
 				if (this._txtAddress != null)
 				{
-					this._txtAddress.KeyPress -= value2;
-					this._txtAddress.KeyDown -= value3;
-					this._txtAddress.GotFocus -= value4;
+					this._txtAddress.KeyPress -= keyPressHandler;
+					this._txtAddress.KeyDown -= keyDownHandler;
+					this._txtAddress.GotFocus -= gotFocusHandler;
 				}
 				this._txtAddress = value;
 				if (this._txtAddress != null)
 				{
-					this._txtAddress.KeyPress += value2;
-					this._txtAddress.KeyDown += value3;
-					this._txtAddress.GotFocus += value4;
+					this._txtAddress.KeyPress += keyPressHandler;
+					this._txtAddress.KeyDown += keyDownHandler;
+					this._txtAddress.GotFocus += gotFocusHandler;
 				}
 			}
 		}
@@ -896,15 +886,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.SaveToolStripMenuItem_Click);
+				EventHandler eventHandler = new EventHandler(this.SaveToolStripMenuItem_Click);
 				if (this._SaveToolStripMenuItem != null)
 				{
-					this._SaveToolStripMenuItem.Click -= value2;
+					this._SaveToolStripMenuItem.Click -= eventHandler;
 				}
 				this._SaveToolStripMenuItem = value;
 				if (this._SaveToolStripMenuItem != null)
 				{
-					this._SaveToolStripMenuItem.Click += value2;
+					this._SaveToolStripMenuItem.Click += eventHandler;
 				}
 			}
 		}
@@ -918,15 +908,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.SaveAsToolStripMenuItem_Click);
+				EventHandler eventHandler = new EventHandler(this.SaveAsToolStripMenuItem_Click);
 				if (this._SaveAsToolStripMenuItem != null)
 				{
-					this._SaveAsToolStripMenuItem.Click -= value2;
+					this._SaveAsToolStripMenuItem.Click -= eventHandler;
 				}
 				this._SaveAsToolStripMenuItem = value;
 				if (this._SaveAsToolStripMenuItem != null)
 				{
-					this._SaveAsToolStripMenuItem.Click += value2;
+					this._SaveAsToolStripMenuItem.Click += eventHandler;
 				}
 			}
 		}
@@ -979,15 +969,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.ExitToolStripMenuItem_Click);
+				EventHandler eventHandler = new EventHandler(this.ExitToolStripMenuItem_Click);
 				if (this._ExitToolStripMenuItem != null)
 				{
-					this._ExitToolStripMenuItem.Click -= value2;
+					this._ExitToolStripMenuItem.Click -= eventHandler;
 				}
 				this._ExitToolStripMenuItem = value;
 				if (this._ExitToolStripMenuItem != null)
 				{
-					this._ExitToolStripMenuItem.Click += value2;
+					this._ExitToolStripMenuItem.Click += eventHandler;
 				}
 			}
 		}
@@ -1014,15 +1004,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.btnEditMode_CheckedChanged);
+				EventHandler eventHandler = new EventHandler(this.btnEditMode_CheckedChanged);
 				if (this._btnEditMode != null)
 				{
-					this._btnEditMode.CheckedChanged -= value2;
+					this._btnEditMode.CheckedChanged -= eventHandler;
 				}
 				this._btnEditMode = value;
 				if (this._btnEditMode != null)
 				{
-					this._btnEditMode.CheckedChanged += value2;
+					this._btnEditMode.CheckedChanged += eventHandler;
 				}
 			}
 		}
@@ -1101,15 +1091,15 @@ namespace HexTool
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.btnNew_Click);
+				EventHandler eventHandler = new EventHandler(this.btnNew_Click);
 				if (this._btnNew != null)
 				{
-					this._btnNew.Click -= value2;
+					this._btnNew.Click -= eventHandler;
 				}
 				this._btnNew = value;
 				if (this._btnNew != null)
 				{
-					this._btnNew.Click += value2;
+					this._btnNew.Click += eventHandler;
 				}
 			}
 		}
