@@ -33,13 +33,13 @@ namespace HexTool
 			tmpTxt = tmpTxt.PadLeft(tmpTxt.Length % 2 == 0 ? tmpTxt.Length : tmpTxt.Length + 1, '0');
 			int tmpLen = tmpTxt.Length;
 			switch (tmpLen) {
-				case var @case when @case <= 2:
+				case var len when len <= 2:
 					tmpTxt = tmpTxt.PadLeft(2, '0');
 					break;
-				case var case1 when case1 <= 4:
+				case var len when len <= 4:
 					tmpTxt = tmpTxt.PadLeft(4, '0');
 					break;
-				case var case2 when case2 <= 8:
+				case var len when len <= 8:
 					tmpTxt = tmpTxt.PadLeft(8, '0');
 					break;
 				default:
